@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destroyed;
 
         static bool Gone(Object o)
@@ -187,6 +187,13 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         internal bool awoken, started;
+
+        // A component is named after its object.
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
 
         public Transform transform
         {
