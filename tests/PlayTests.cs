@@ -164,7 +164,7 @@ public class PlayTests : SceneTest
     }
 
     // The play scene as a bonus drop needs it: the game manager and the tagged player.
-    static void Scene(bool boss = false, int levelBull = 0, int typeBull = 0)
+    static void BonusScene(bool boss = false, int levelBull = 0, int typeBull = 0)
     {
         Make<GameManager>(g => g.bossCampaign = boss);
         Make<PlayerController>(p =>
@@ -188,7 +188,7 @@ public class PlayTests : SceneTest
     [Fact]
     public void BonusFallsWhilePlayingAndIsDespawnedBelowTheScreen()
     {
-        Scene();
+        BonusScene();
         BonusController bonus = Bonus();
         Assert.Same(bonus.sprites[bonus.type], bonus.GetComponent<SpriteRenderer>().sprite);
         Run(1);
@@ -221,7 +221,7 @@ public class PlayTests : SceneTest
     {
         foreach (char n in ships)
             PlayerPrefs.SetInt(n == '4' ? EncryptManager.decode("MB8MTQY7AQobUQ==") : "SpaceShip" + n, 1);
-        Scene(boss, levelBull, typeBull);
+        BonusScene(boss, levelBull, typeBull);
         BonusController bonus = Bonus();
         var seen = new SortedSet<int>();
         for (int i = 0; i < 300; i++)
@@ -236,7 +236,7 @@ public class PlayTests : SceneTest
     [Fact]
     public void SuperPowerDropsAboutHalfAndMakesTheRestTypeSevenOrEightForGood()
     {
-        Scene();
+        BonusScene();
         var kept = new List<BonusController>();
         for (int i = 0; i < 40; i++)
         {

@@ -52,22 +52,8 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class BannerView
-    {
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
-        public event EventHandler<EventArgs> OnAdClosed;
-
-        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-
-        public void LoadAd(AdRequest request)
-        {
-            if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
-        }
-    }
-
-    public class InterstitialAd
+    // What the plain ads share: they load at once and, when shown, open and close.
+    public abstract class Ad
     {
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -75,8 +61,6 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
 
         bool loaded;
-
-        public InterstitialAd(string adUnitId) { }
 
         public void LoadAd(AdRequest request)
         {
@@ -90,37 +74,37 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
+            Reward();
             loaded = false;
             if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
         }
+
+        internal virtual void Reward() { }
     }
 
-    public class RewardBasedVideoAd
+    public class BannerView : Ad
     {
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
-        public event EventHandler<EventArgs> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+    }
 
-        bool loaded;
+    public class InterstitialAd : Ad
+    {
+        public InterstitialAd(string adUnitId) { }
+    }
+
+    public class RewardBasedVideoAd : Ad
+    {
+        public event EventHandler<EventArgs> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = true;
-            if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
+            LoadAd(request);
         }
 
-        public bool IsLoaded() { return loaded; }
-
-        public void Show()
+        internal override void Reward()
         {
-            if (!loaded) return;
-            if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
             if (OnAdRewarded != null) OnAdRewarded(this, EventArgs.Empty);
-            loaded = false;
-            if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
         }
     }
 }
