@@ -10,18 +10,9 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    // An object as a scene holds it: its fields are set before it wakes.
     static T Make<T>(string name, Action<T> setup = null, GameObject parent = null) where T : Component
     {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null)
-            go.transform.SetParent(parent.transform);
-        T c = go.AddComponent<T>();
-        if (setup != null)
-            setup(c);
-        go.SetActive(true);
-        return c;
+        return UnityHost.Build(name, setup, parent);
     }
 
     static TextMesh Label(string name, GameObject parent = null)

@@ -35,18 +35,9 @@ public abstract class SceneTest
         get { return PlayerPrefs.GetInt(EncryptManager.decode(GoldKey)); }
     }
 
-    // An object as a scene holds it: its fields are set before it wakes.
     protected static T Make<T>(Action<T> setup = null, GameObject parent = null) where T : Component
     {
-        var go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        if (parent != null)
-            go.transform.SetParent(parent.transform);
-        T c = go.AddComponent<T>();
-        if (setup != null)
-            setup(c);
-        go.SetActive(true);
-        return c;
+        return UnityHost.Build(typeof(T).Name, setup, parent);
     }
 
     protected static TextMesh Label(GameObject parent = null)

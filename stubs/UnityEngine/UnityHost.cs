@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's host side (not a Unity API): the example and the tests play
 // Unity with it, running frames, clicks, contacts and key releases, and resetting everything.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,6 +10,20 @@ namespace UnityEngine
     {
         // What Debug.Log and the engine's own messages wrote.
         public static readonly List<string> log = new List<string>();
+
+        // An object as a scene holds it: its fields are set before it wakes.
+        public static T Build<T>(string name, Action<T> setup = null, GameObject parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            if (parent != null)
+                go.transform.SetParent(parent.transform);
+            T c = go.AddComponent<T>();
+            if (setup != null)
+                setup(c);
+            go.SetActive(true);
+            return c;
+        }
 
         // One frame: Start where due, physics, Update, then the coroutines and Invokes due.
         public static void Frame(float seconds)
