@@ -149,7 +149,9 @@ public class GameManager : Singleton<GameManager>
             return;
         }
         state = State.LoseMulti;
+        ItemManager.loadSuccess = false;
         PlayerPrefs.SetInt("LoseMulti", PlayerPrefs.GetInt("LoseMulti", 0) + 1);
+        SingletonPhoton<MultiPlayerController>.Instance.LeaveRoom();
         loseMulti.gameObject.SetActive(true);
     }
 
@@ -163,6 +165,7 @@ public class GameManager : Singleton<GameManager>
             return;
         }
         state = State.WinMulti;
+        ItemManager.loadSuccess = false;
         PlayerPrefs.SetInt("WinMulti", PlayerPrefs.GetInt("WinMulti", 0) + 1);
         Singleton<GoldInapp>.Instance.ShowGoldUp(ItemManager.goldMulti * 2 + goldMake);
         SingletonPhoton<MultiPlayerController>.Instance.SendLose();

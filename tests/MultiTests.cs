@@ -242,6 +242,31 @@ public class MultiTests : SceneTest
         Assert.True(m.Win.home.activeSelf);
     }
 
+    [Fact]
+    public void AfterALossASecondMatchJoinsAndChargesOnce()
+    {
+        var b = Menu(5, 2000, true);
+        PhotonNetwork.OpenRivalRoom("Rival", new Hashtable { { "StatusRoom", 1 } }, 2);
+        Click(b[1]);
+        Lobby();
+        Rival(1, Profile(1, 0, 0));
+        var m = Match();
+        UnityHost.Frame(0.25f);
+        Rival(3, "");
+        Rival((byte)'L', "");
+        Assert.True(m.Lose.gameObject.activeSelf);
+        Click(Make<ButtonController>(h => h.methodName = ButtonController.Method.HomeNotAds, m.Lose.gameObject));
+        b = Menu(5, Gold, true);
+        PhotonNetwork.OpenRivalRoom("Rival2", new Hashtable { { "StatusRoom", 1 } }, 2);
+        int sent = PhotonNetwork.RaisedEvents.Count;
+        Click(b[1]);
+        Assert.Equal("FindMatchMulti", Scene);
+        Assert.Equal(1, PhotonNetwork.RaisedEvents.Skip(sent).Single().Code);
+        Lobby();
+        Rival(1, Profile(1, 0, 0));
+        Assert.Equal(0, Gold);
+    }
+
     // ---- The rules ----
 
     [Theory]
@@ -385,6 +410,27 @@ public class MultiTests : SceneTest
         Assert.Equal(loaded ? State.LoseMulti : State.Playing, GameManager.state);
         Assert.Equal(loaded ? 1 : 0, PlayerPrefs.GetInt("LoseMulti"));
         Assert.Equal(loaded, DialogConfirm.Instance.panel.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void DropAfterAFinishedMatchIsNoLoss(bool lost)
+    {
+        var mp = Session();
+        var m = Match();
+        UnityHost.Frame(0.25f);
+        Rival(3, "");
+        if (lost)
+            Rival((byte)'L', "");
+        else
+            PhotonNetwork.RivalLeaves();
+        Click(Make<ButtonController>(h => h.methodName = ButtonController.Method.HomeNotAds, m.Win.gameObject));
+        Confirm();
+        PhotonNetwork.DropConnection();
+        Assert.False(mp.IsConnect());
+        Assert.False(DialogConfirm.Instance.panel.activeSelf);
+        Assert.Equal(lost ? 1 : 0, PlayerPrefs.GetInt("LoseMulti"));
     }
 
     [Theory]
