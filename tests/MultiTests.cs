@@ -425,7 +425,8 @@ public class MultiTests : SceneTest
             Rival((byte)'L', "");
         else
             PhotonNetwork.RivalLeaves();
-        Click(Make<ButtonController>(h => h.methodName = ButtonController.Method.HomeNotAds, m.Win.gameObject));
+        Click(Make<ButtonController>(h => h.methodName = ButtonController.Method.HomeNotAds, (lost ? m.Lose : m.Win).gameObject));
+        Assert.Equal(EncryptManager.decode("KwAASw=="), Scene);
         Confirm();
         PhotonNetwork.DropConnection();
         Assert.False(mp.IsConnect());
