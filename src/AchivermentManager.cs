@@ -49,9 +49,9 @@ public class AchivermentManager : Singleton<AchivermentManager>
 		// Each line of the data asset is tab-separated as content, gold, id and required count; a
 		// line with fewer than four fields throws IndexOutOfRangeException.
 		string text = data.text;
-		// Splitting on '\n' only leaves any '\r' on the last field, and a trailing newline yields
-		// an empty line whose fields cannot be read.
-		string[] split = text.Split('\n');
+		// Splitting on '\n' only leaves any '\r' on the last field; newlines at the end are trimmed
+		// first, so they leave no empty line.
+		string[] split = text.TrimEnd('\r', '\n').Split('\n');
 		for (int i = 0; i < split.Length; i++)
 		{
 			string[] line = split[i].Split('\t');

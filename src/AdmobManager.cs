@@ -27,6 +27,8 @@ public class AdmobManager: Singleton<AdmobManager>
 
 	AdSize adSize;
 	int numberView;
+	// Set at start with showType 1: the interstitial is shown once it has loaded.
+	bool showInterLoaded;
 
 	public override void Awake ()
 	{
@@ -64,11 +66,10 @@ public class AdmobManager: Singleton<AdmobManager>
 			
 		}
 
-		// With showType 1, an interstitial is shown as soon as it is requested. It is usually not
-		// loaded yet, so InterShow just logs a message.
+		// With showType 1, an interstitial is requested at start and shown once it has loaded.
 		if (admobConfig.showType == 1) {
+			showInterLoaded = true;
 			RequestInterstitial ();
-			ShowInterstitial ();
 			RequestVideo ();
 		}
 	}
@@ -253,6 +254,10 @@ public class AdmobManager: Singleton<AdmobManager>
 	public  void HandleInterstitialLoaded(object sender, EventArgs args)
 	{
 		print(EncryptManager.decode ("Kw4DSg8NIA0fABxdBwEbBhUJPkESFAQHRUsSAAgRTgEAAAoEWAYMRw=="));
+		if (showInterLoaded) {
+			showInterLoaded = false;
+			ShowInterstitial ();
+		}
 	}
 
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
@@ -299,12 +304,11 @@ public class AdmobManager: Singleton<AdmobManager>
 	}
 
 	/// <summary>
-	/// Reloads the next video and drops the pending action. If the ad closes before the reward
-	/// callback arrives, the action will not run.
+	/// Reloads the next video. The pending action stays until the reward callback runs it, which
+	/// may come after the ad has closed.
 	/// </summary>
 	public void HandleVideoClosed (object sender, EventArgs args) {
 		RequestVideo ();
-		endVideoAction = null;
 	}
 
 	public void HandleVideoRewarded (object sender, EventArgs args) {
@@ -312,6 +316,7 @@ public class AdmobManager: Singleton<AdmobManager>
 		// The coroutine is started by this MonoBehaviour, so it stops if this object is destroyed.
 		if (endVideoAction != null) {
             StartCoroutine (endVideoAction);
+            endVideoAction = null;
 		}
 	}
 

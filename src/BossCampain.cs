@@ -13,10 +13,12 @@ public class BossCampain : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets the win state whenever the boss object is destroyed, including on scene unload.
+	/// Sets the win state when the boss object is destroyed in play; a scene unload that takes the
+	/// boss with it is no win.
 	/// </summary>
 	public void OnDestroy()
 	{
-		GameManager.state = GameManager.State.Win;
+		if (gameObject.scene.isLoaded)
+			GameManager.state = GameManager.State.Win;
 	}
 }

@@ -186,8 +186,8 @@ public class ButtonController : MonoBehaviour {
         gob2.GetComponentInChildren<TextMesh>().text = "x" + ItemManager.numSuper;
     }
     /// <summary>
-    /// Clears the per-run item flags and pause state. Volume goes back to 1 because Pause mutes it.
-    /// An interstitial is shown before loading.
+    /// Clears the per-run item flags and pause state. Volume and time scale go back to 1 because
+    /// Pause sets them to 0. An interstitial is shown before loading.
     /// </summary>
     public void Home() {
         ItemManager.isPause = false;
@@ -197,6 +197,7 @@ public class ButtonController : MonoBehaviour {
         ItemManager.powerUp = false;
         ItemManager.superPower = false;
         AudioListener.volume = 1;
+        Time.timeScale = 1;
         Singleton<AdmobManager>.Instance.ShowInterstitial();
         UnityEngine.SceneManagement.SceneManager.LoadScene(EncryptManager.decode("KwAASw=="));
     }
@@ -214,6 +215,7 @@ public class ButtonController : MonoBehaviour {
         ItemManager.powerUp = false;
         ItemManager.superPower = false;
         AudioListener.volume = 1;
+        Time.timeScale = 1;
         ItemManager.isPause = false;
         UnityEngine.SceneManagement.SceneManager.LoadScene(EncryptManager.decode("KwAASw=="));
     }

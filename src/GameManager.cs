@@ -158,7 +158,7 @@ public class GameManager : Singleton<GameManager>
     /// <summary>
     /// Pays twice the stake and the gold picked up, tells the rival it lost, and shows the win panel.
     /// </summary>
-    private void WinMulti()
+    public void WinMulti()
     {
         if (MatchEnded())
         {

@@ -48,9 +48,8 @@ public class MultiLocalProfile : MonoBehaviour {
 			Debug.Log("No URL found.");
 			mImage=Texture2D.blackTexture;
 		}
-		// The sprite always takes a 96x96 region from the bottom-left of the texture, whatever
-		// size the download is.
-		avata.sprite=Sprite.Create(mImage,new Rect(0,0,96,96),new Vector2(0.5f,0.5f));
+		// The sprite takes up to 96x96 from the bottom-left of the texture, no more than it holds.
+		avata.sprite=Sprite.Create(mImage,new Rect(0,0,Mathf.Min(96,mImage.width),Mathf.Min(96,mImage.height)),new Vector2(0.5f,0.5f));
 	}
 	void Update () {
 	}

@@ -253,7 +253,7 @@ public class MultiPlayerController : SingletonPhoton<MultiPlayerController> {
 		SendData((byte)5,life);
 	}
 	public void SendLose(){
-		// Announces the loss, then leaves the room.
+		// Tells the rival it lost ('L' ends the match as a loss there), then leaves the room.
 		SendData((byte)'L',"");
 		LeaveRoom();
 	}
@@ -319,6 +319,11 @@ public class MultiPlayerController : SingletonPhoton<MultiPlayerController> {
 					Singleton<GameManager>.Instance.ShowLoseMulti();
 				}
 				break;						
+			case (byte)'W':
+				if(ItemManager.loadSuccess){
+					Singleton<GameManager>.Instance.WinMulti();
+				}
+				break;
 		}
 	}
 	public void SetProfile(byte[] data){

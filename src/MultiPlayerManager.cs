@@ -4,6 +4,7 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 using com.shephertz.app42.gaming.multiplayer.client;
+using com.shephertz.app42.gaming.multiplayer.client.command;
 using com.shephertz.app42.gaming.multiplayer.client.events;
 using com.shephertz.app42.gaming.multiplayer.client.listener;
 using com.shephertz.app42.gaming.multiplayer.client.SimpleJSON;
@@ -455,8 +456,9 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void onConnectDone(ConnectEvent eventObj)
     {
         Debug.Log("Connect Done------" + eventObj.getResult());
-        // Joins the lobby only on the first connect event; later events change nothing.
-        if (!connected)
+        // Joins the lobby only on the first successful connect event; after a failed one connected
+        // stays false, so Start connects again.
+        if (!connected && eventObj.getResult() == WarpResponseResultCode.SUCCESS)
         {
             connected = true;
             WarpClient.GetInstance().JoinLobby();
@@ -659,10 +661,10 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
         MultiPeerProfile.Instance.ShowName(username);
         isPeerConnected = true;
         // Setting RoomStateV2 to 0 on the server keeps later searches for a nonzero variation from
-        // matching this full room.
-        statusRoom.Clear();
-        statusRoom.Add("RoomStateV2", 0);
-        WarpClient.GetInstance().UpdateRoomProperties(roomid, statusRoom, null);
+        // matching this full room. statusRoom keeps the chosen variation for ReFindMatch.
+        Dictionary<string, object> fullRoom = new Dictionary<string, object>();
+        fullRoom.Add("RoomStateV2", 0);
+        WarpClient.GetInstance().UpdateRoomProperties(roomid, fullRoom, null);
     }
 
     public void onUserLeftLobby(LobbyData eventObj, string username)

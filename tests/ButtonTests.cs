@@ -59,7 +59,7 @@ public class ButtonTests : SceneTest
     {
         Ads();
         ItemManager.isPause = ItemManager.life = true;
-        AudioListener.volume = 0;
+        AudioListener.volume = Time.timeScale = 0;
         Click(Button(method));
         Assert.Equal(hidden ? EncryptManager.decode(scene) : scene, Scene);
         Assert.Equal(method == M.StartGame, DialogItemManager.check);
@@ -67,6 +67,7 @@ public class ButtonTests : SceneTest
         Assert.Equal(!home, ItemManager.isPause);
         Assert.Equal(!home, ItemManager.life);
         Assert.Equal(home ? 1 : 0, AudioListener.volume);
+        Assert.Equal(home ? 1 : 0, Time.timeScale);
     }
 
     [Fact]

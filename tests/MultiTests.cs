@@ -412,6 +412,18 @@ public class MultiTests : SceneTest
         Assert.Equal(loaded, DialogConfirm.Instance.panel.activeSelf);
     }
 
+    [Fact]
+    public void RivalsWinMessageWinsTheMatch()
+    {
+        Session();
+        var m = Match();
+        UnityHost.Frame(0.25f);
+        Rival(3, "");
+        Rival((byte)'W', "");
+        Assert.Equal(State.WinMulti, GameManager.state);
+        Assert.True(m.Win.gameObject.activeSelf);
+    }
+
     [Theory]
     [InlineData(false)]
     [InlineData(true)]

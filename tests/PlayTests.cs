@@ -281,5 +281,10 @@ public class PlayTests : SceneTest
         }
         Object.Destroy(boss.gameObject);
         Assert.Equal(GameManager.State.Win, GameManager.state);
+        // A boss still alive when the player leaves the scene is no win.
+        GameManager.state = GameManager.State.Playing;
+        Make<BossCampain>();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(EncryptManager.decode("KwAASw=="));
+        Assert.Equal(GameManager.State.Playing, GameManager.state);
     }
 }

@@ -23,6 +23,8 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         internal static string activeScene = "";
+        // While a scene is being unloaded, its objects' OnDestroy sees the scene as not loaded.
+        internal static bool unloading;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour owner, MethodInfo method, float left)> invokes = new List<(MonoBehaviour, MethodInfo, float)>();
         static int frameCount;
@@ -261,17 +263,21 @@ namespace UnityEngine
 
         internal static void LoadScene(string sceneName)
         {
+            unloading = true;
             foreach (GameObject root in roots.ToList())
                 if (!root.keep)
                     DestroyTree(root);
+            unloading = false;
             activeScene = sceneName;
             Debug.Log("Scene loaded: " + sceneName);
         }
 
         internal static void Reset()
         {
+            unloading = true;
             foreach (GameObject root in roots.ToList())
                 DestroyTree(root);
+            unloading = false;
             roots.Clear();
             coroutines.Clear();
             invokes.Clear();

@@ -113,6 +113,12 @@ namespace UnityEngine
             get { return active; }
         }
 
+        // The scene the object is in: not loaded while that scene is being unloaded.
+        public SceneManagement.Scene scene
+        {
+            get { return new SceneManagement.Scene { name = Engine.activeScene, isLoaded = !Engine.unloading }; }
+        }
+
         public bool activeInHierarchy
         {
             get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }

@@ -133,6 +133,11 @@ namespace UnityEngine
             return (float)Math.Atan2(y, x);
         }
 
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
+
         public static float Repeat(float t, float length)
         {
             return t - (float)Math.Floor(t / length) * length;
@@ -336,7 +341,9 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public static Texture2D blackTexture { get; } = new Texture2D { name = "black" };
+        public static Texture2D blackTexture { get; } = new Texture2D { name = "black", width = 4, height = 4 };
+
+        public int width, height;
     }
 
     public class TextAsset : Object
@@ -383,6 +390,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
+        public bool isLoaded;
     }
 
     public static class SceneManager
