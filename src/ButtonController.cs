@@ -175,7 +175,7 @@ public class ButtonController : MonoBehaviour {
                 Singleton<DialogBuyItem>.Instance.Show(1,goldPower, delegate () {
                     if (Singleton<GoldInapp>.Instance.CheckGold(goldPower))
                     {
-                        Singleton<GoldInapp>.Instance.UpdateGold(-2000);
+                        Singleton<GoldInapp>.Instance.UpdateGold(-goldPower);
                         ItemManager.superPower = true;
                         img.ChangeImage(1);
                     }
@@ -270,7 +270,7 @@ public class ButtonController : MonoBehaviour {
         }
         if (Singleton<GoldInapp>.Instance.CheckGold(goldPower))
         {
-            Singleton<GoldInapp>.Instance.UpdateGold(-2000);
+            Singleton<GoldInapp>.Instance.UpdateGold(-goldPower);
             this.transform.parent.gameObject.SetActive(false);
             gob2.transform.localPosition = new Vector3(-2.1f, -4.17f, 0);
            
@@ -710,7 +710,7 @@ public class ButtonController : MonoBehaviour {
                 Singleton<DialogBuyItem>.Instance.Show(4, goldSuper, delegate () {
                     if (Singleton<GoldInapp>.Instance.CheckGold(goldSuper))
                     {
-                        Singleton<GoldInapp>.Instance.UpdateGold(-3000);
+                        Singleton<GoldInapp>.Instance.UpdateGold(-goldSuper);
                         ItemManager.activeInvi = true;
                         img.ChangeImage(1);
                     }

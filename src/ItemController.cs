@@ -117,7 +117,7 @@ public class ItemController : MonoBehaviour
     {
         if (GoldInapp.Instance.CheckGold(goldSpaceship2))
         {
-            GoldInapp.Instance.UpdateGold(-500);
+            GoldInapp.Instance.UpdateGold(-goldSpaceship2);
             PlayerPrefs.SetInt("NumSpaceship2", PlayerPrefs.GetInt("NumSpaceship2", 0) + 1);
             UpdateTextItem();
         }
@@ -125,9 +125,9 @@ public class ItemController : MonoBehaviour
 
     private void HandClickSpaceship3()
     {
-        if (GoldInapp.Instance.CheckGold(1000))
+        if (GoldInapp.Instance.CheckGold(goldSpaceship3))
         {
-            GoldInapp.Instance.UpdateGold(-1000);
+            GoldInapp.Instance.UpdateGold(-goldSpaceship3);
             PlayerPrefs.SetInt("NumSpaceship3", PlayerPrefs.GetInt("NumSpaceship3", 0) + 1);
             UpdateTextItem();
         }
@@ -137,7 +137,7 @@ public class ItemController : MonoBehaviour
     {
         if (GoldInapp.Instance.CheckGold(goldSpaceship4))
         {
-            GoldInapp.Instance.UpdateGold(-1500);
+            GoldInapp.Instance.UpdateGold(-goldSpaceship4);
             PlayerPrefs.SetInt("NumSpaceship4", PlayerPrefs.GetInt("NumSpaceship4", 0) + 1);
             UpdateTextItem();
         }
@@ -145,9 +145,9 @@ public class ItemController : MonoBehaviour
 
     private void HandClickSpaceship5()
     {
-        if (GoldInapp.Instance.CheckGold(2000))
+        if (GoldInapp.Instance.CheckGold(goldSpaceship5))
         {
-            GoldInapp.Instance.UpdateGold(-2000);
+            GoldInapp.Instance.UpdateGold(-goldSpaceship5);
             PlayerPrefs.SetInt("NumSpaceship5", PlayerPrefs.GetInt("NumSpaceship5", 0) + 1);
             UpdateTextItem();
         }
@@ -155,9 +155,9 @@ public class ItemController : MonoBehaviour
 
     private void HandClickSpaceship6()
     {
-        if (GoldInapp.Instance.CheckGold(3000))
+        if (GoldInapp.Instance.CheckGold(goldSpaceship6))
         {
-            GoldInapp.Instance.UpdateGold(-3000);
+            GoldInapp.Instance.UpdateGold(-goldSpaceship6);
             PlayerPrefs.SetInt("NumSpaceship6", PlayerPrefs.GetInt("NumSpaceship6", 0) + 1);
             UpdateTextItem();
         }
@@ -165,9 +165,9 @@ public class ItemController : MonoBehaviour
 
     private void HandClickSpaceship7()
     {
-        if (GoldInapp.Instance.CheckGold(4000))
+        if (GoldInapp.Instance.CheckGold(goldSpaceship7))
         {
-            GoldInapp.Instance.UpdateGold(-4000);
+            GoldInapp.Instance.UpdateGold(-goldSpaceship7);
             PlayerPrefs.SetInt("NumSpaceship7", PlayerPrefs.GetInt("NumSpaceship7", 0) + 1);
             UpdateTextItem();
         }
