@@ -75,8 +75,7 @@ public class BulletController : MonoBehaviour {
         while (true) {
             if (dir != null && dir.gameObject.activeSelf) {
                 float rotAngle = GetZangleFromTwoPosition(transform, dir);
-                float myAngle = 0;
-                myAngle = transform.eulerAngles.z;
+                float myAngle = transform.eulerAngles.z;
                 float toAngle = Mathf.MoveTowardsAngle(myAngle, rotAngle, 7);
                 transform.SetEulerAnglesZ(toAngle);
             } else

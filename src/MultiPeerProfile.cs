@@ -51,11 +51,10 @@ public class MultiPeerProfile : Singleton<MultiPeerProfile> {
 		uiRefind.SetActive(true);
 	}
 	public void ShowName(string nameP){
-		string t=nameP;
-		if(t.Length>9){
-			nameLocal.text=t.Substring(0,9);
+		if(nameP.Length>9){
+			nameLocal.text=nameP.Substring(0,9);
 		}else{
-			nameLocal.text=t;
+			nameLocal.text=nameP;
 		}	
 	}
 	public void ShowProfile(int CP,int win,int lose,int indexIcon){

@@ -74,7 +74,7 @@ public class MultiPlayerController : SingletonPhoton<MultiPlayerController> {
 	public int[] getDataWave(){
 		List<int>listInt=new List<int>();
 		for(int i=0;i<13;i++){
-			listInt.Add((int)dataWave[i]);
+			listInt.Add(dataWave[i]);
 		}
 		return listInt.ToArray();
 	}
@@ -206,7 +206,7 @@ public class MultiPlayerController : SingletonPhoton<MultiPlayerController> {
 		l.AddRange(BitConverter.GetBytes(PlayerPrefs.GetInt("WinMulti",0)));
 		l.AddRange(BitConverter.GetBytes(PlayerPrefs.GetInt("LoseMulti",0)));
 		l.Add(icon);
-		SendData((byte)1,l.ToArray());
+		SendData(1,l.ToArray());
 	}
 	
 	
@@ -244,13 +244,13 @@ public class MultiPlayerController : SingletonPhoton<MultiPlayerController> {
 		}
 		k[4]=UnityEngine.Random.Range(1,3);
 		dataWave.Add((byte)k[4]);
-		SendData((byte)2,dataWave.ToArray());
+		SendData(2,dataWave.ToArray());
 	}
 	public void SendWave(int wave){
-		SendData((byte)4,wave);
+		SendData(4,wave);
 	}
 	public void SendLife(int life){
-		SendData((byte)5,life);
+		SendData(5,life);
 	}
 	public void SendLose(){
 		// Tells the rival it lost ('L' ends the match as a loss there), then leaves the room.
@@ -261,7 +261,7 @@ public class MultiPlayerController : SingletonPhoton<MultiPlayerController> {
 		SendData((byte)'W',"");
 	}
 	public void LoadingSuccess(){
-		SendData((byte)3,"");
+		SendData(3,"");
 	}
 	public void SendData(byte eventCode, byte[] data){
 		// Events are sent reliably with default options, so they reach the other players in the

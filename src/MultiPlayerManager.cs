@@ -72,7 +72,7 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
         WarpClient.GetInstance().AddRoomRequestListener(this);
 
         //init connect service
-        username = ((IUserProfile)PlayGamesPlatform.Instance.localUser).userName;
+        username = PlayGamesPlatform.Instance.localUser.userName;
         WarpClient.GetInstance().Connect(username);
 
         WarpClient.GetInstance().gameObject.AddComponent<DontDesTroyObject>();
