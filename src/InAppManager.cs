@@ -72,7 +72,7 @@ public class InAppManager : Singleton<InAppManager>
     public List<string> skuListIOS;
     public List<string> skuListWP;
     private Action<PurchaseCallBack> inAppCallback;
-    private Inventory iven;
+    private Inventory _inventory;
 
     public void QueryInventory(string[] skus)
     {
@@ -114,7 +114,7 @@ public class InAppManager : Singleton<InAppManager>
 
     private void queryInventorySucceededEvent(Inventory inventory)
     {
-        iven = inventory;
+        _inventory = inventory;
         foreach (var s in inventory.GetAllOwnedSkus())
         {
             ConsumeProduct(inventory.GetPurchase(s));
@@ -123,12 +123,12 @@ public class InAppManager : Singleton<InAppManager>
 
     public string GetPrice(string sku)
     {
-        if (iven == null)
+        if (_inventory == null)
         {
             return null;
         }
 
-        var details = iven.GetSkuDetails(sku);
+        var details = _inventory.GetSkuDetails(sku);
         if (details == null)
         {
             return null;

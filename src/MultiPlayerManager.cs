@@ -177,9 +177,9 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void SendTimeInWave(int time)
     {
         List<byte> list = new List<byte>();
-        // 72 is 'H' in ASCII, the tag onPrivateUpdateReceived routes to SetTimeInWavePeer. The
-        // packet is 5 bytes: the tag plus the int in this platform's byte order.
-        list.Add((byte)(72));
+        // 'H' is the tag onPrivateUpdateReceived routes to SetTimeInWavePeer. The packet is 5
+        // bytes: the tag plus the int in this platform's byte order.
+        list.Add((byte)'H');
         list.AddRange(BitConverter.GetBytes(time));
         SendData(list.ToArray());
     }
@@ -197,7 +197,7 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void SetLevelWave()
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(83));
+        list.Add((byte)'S');
         // Integer Random.Range excludes the upper bound, so w1 is 1 or 2, w2 is 3 or 4, w3 is 5 or
         // 6 and w4 is 7 or 8. The lv values run from 4 to 7 and the k values are 1 or 2. Every
         // value fits in a byte, and the packet is 14 bytes: tag 'S' plus 13 values.
@@ -262,7 +262,7 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void SendWave(int wave)
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(87));
+        list.Add((byte)'W');
         // Only the low byte is sent, so waves 0 to 255 arrive as they are and larger ones wrap
         // (256 arrives as 0).
         list.Add((byte)wave);
@@ -273,7 +273,7 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void SendLife(int life)
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(76));
+        list.Add((byte)'L');
         // Only the low byte of life is sent, as with the wave packet.
         list.Add((byte)life);
         SendData(list.ToArray());
@@ -282,14 +282,14 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void SendLose()
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(68));
+        list.Add((byte)'D');
         SendData(list.ToArray());
     }
 
     public void SendWin()
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(86));
+        list.Add((byte)'V');
         SendData(list.ToArray());
     }
 
@@ -297,7 +297,7 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void SendLoading()
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(80));
+        list.Add((byte)'P');
         SendData(list.ToArray());
     }
 
@@ -305,14 +305,14 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
     public void LoadingSuccess()
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(66));
+        list.Add((byte)'B');
         SendData(list.ToArray());
     }
 
     public void FailToLoadPro()
     {
         List<byte> list = new List<byte>();
-        list.Add((byte)(71));
+        list.Add((byte)'G');
         SendData(list.ToArray());
     }
 
@@ -412,15 +412,15 @@ public class MultiPlayerManager : ConnectionRequestListener, ChatRequestListener
 
     public void SendProfile()
     {
-        // 14-byte packet: tag 'I' (73), three 4-byte ints, and a trailing byte that SetPeerProfile
+        // 14-byte packet: tag 'I', three 4-byte ints, and a trailing byte that SetPeerProfile
         // passes to ShowProfile.
-        byte b = 1;
+        byte icon = 1;
         List<byte> list = new List<byte>();
-        list.Add((byte)(73));
+        list.Add((byte)'I');
         list.AddRange(BitConverter.GetBytes(ItemManager.combatPower / 100));
         list.AddRange(BitConverter.GetBytes(PlayerPrefs.GetInt("WinMulti", 0)));
         list.AddRange(BitConverter.GetBytes(PlayerPrefs.GetInt("LoseMulti", 0)));
-        list.Add(b);
+        list.Add(icon);
         SendData(list.ToArray());
     }
 
